@@ -175,7 +175,7 @@ public class GamePlayController : MonoBehaviour
 
 	public GameObject ADInterstitial;
 
-	public CamSmoothFollow mSmoothFollow;
+	public SmoothFollow mSmoothFollow;
 
 	public GameObject swithBTN;
 

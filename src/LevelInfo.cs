@@ -32,6 +32,8 @@ public class LevelInfo : MonoBehaviour
 
 	public GameObject Destination;
 
+	public GamePlayController gPController;
+
 	public LevelInfo()
 	{
 		// Defaults unless set in the Inspector: two loads and a 300 second limit.
@@ -45,6 +47,14 @@ public class LevelInfo : MonoBehaviour
 
 	public virtual void Update()
 	{
+	}
+
+	/// <summary>
+	/// Receives GamePlayController's message after the first mode switch.
+	/// </summary>
+	public virtual void enableJoystickControlHelp()
+	{
+		gPController.ShowHelpForExGearBox();
 	}
 
 	public virtual void Main()

@@ -37,6 +37,14 @@ public class SmoothFollow : MonoBehaviour
         Invoke("changeTarget", 1f);
     }
 
+    public virtual void changeTarget()
+    {
+        if (GameObject.FindGameObjectWithTag("CameraPivot"))
+        {
+            target = GameObject.FindGameObjectWithTag("CameraPivot").transform;
+        }
+    }
+
     public virtual void LateUpdate()
     {
         // Looks up the pivot each frame, so the camera retargets when the vehicle changes and does
