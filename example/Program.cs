@@ -71,7 +71,9 @@ public static class Program
 		Engine.Run(1f);
 		gp.helpController.TruckGearBoxButton();
 		gp.ExitPoint.GetComponent<ExitPointCollsion>().OnTriggerStay(gp.DirtTruck.GetComponent<Collider>());
-		Engine.Run(3f);
+		Engine.Run(1.5f);
+		Console.WriteLine("message: " + gp.GameCompleteText.GetComponent<UnityEngine.UI.Text>().text);
+		Engine.Run(1.5f);
 		Console.WriteLine("result panel shown: " + gp.GameCompleteController.activeSelf);
 	}
 }
