@@ -28,7 +28,7 @@ public class ChangeCameraOnTrigger : MonoBehaviour {
 		if(ParkingCameraPivot.activeSelf == aux) {
 			ParkingCameraPivot.active = false;
 			DefaultPivot.active = true;
-			ParkingCameraPivot.tag = string.Empty;
+			ParkingCameraPivot.tag = "Untagged";
 		}
 	}
 

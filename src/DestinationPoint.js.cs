@@ -77,9 +77,12 @@ using UnityEngine;
 
 		public virtual void OnTriggerExit(Collider other)
 		{
-			Reached = false;
-			ZeroSpeedTime = 0;
-			Dialogue.SetActive(false);
+			if (other.gameObject.tag == "PlayerBodyMain")
+			{
+				Reached = false;
+				ZeroSpeedTime = 0;
+				Dialogue.SetActive(false);
+			}
 		}
 
 		public virtual void Main()

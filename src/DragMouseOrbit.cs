@@ -44,7 +44,7 @@ public class DragMouseOrbit : MonoBehaviour
 		{
 			return;
 		}
-		Vector3 drag = Input.mousePosition - lastMousePosition;
+		Vector3 drag = Input.GetMouseButton(0) ? Input.mousePosition - lastMousePosition : Vector3.zero;
 		lastMousePosition = Input.mousePosition;
 		float distance = (transform.position - pivot.transform.position).magnitude;
 		Quaternion rotation = Quaternion.Euler(transform.eulerAngles.x - drag.y * ySpeed, transform.eulerAngles.y + drag.x * xSpeed, 0);

@@ -65,7 +65,7 @@ public class FollowOrbitHandler : MonoBehaviour
 	        
 	        // Once orbit is enabled nothing here switches back to follow; EnableFollow has to be
 	        // called from elsewhere.
-	        if(isValidTouch(touch.x,touch.y) == vaildTouch)
+	        if(Input.GetMouseButton(0) && isValidTouch(touch.x,touch.y) == vaildTouch)
 	        {
 	            Debug.LogError("Valid Touch");
 	        	Debug.Log("Enable Orbit");

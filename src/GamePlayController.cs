@@ -197,7 +197,7 @@ public class GamePlayController : MonoBehaviour
 
 	public float valueofangletoRight;
 
-	public int valueofangletoLeft;
+	public float valueofangletoLeft;
 
 	public GamePlayController()
 	{
@@ -215,7 +215,6 @@ public class GamePlayController : MonoBehaviour
 		GameConstants.LevelNo = PlayerPrefs.GetInt("levelNo");
 		Loading.SetActive(false);
 		InitLevels();
-		DefualtValues();
 		// Levels 3 and up use newTruck with the tow-truck cameras; assigning them to the ExCamera
 		// fields makes CameraClick and DefualtValues drive those cameras instead.
 		if (GameConstants.LevelNo >= 3)
@@ -227,6 +226,7 @@ public class GamePlayController : MonoBehaviour
 			ExCamera2 = towTruckCamra2;
 			ExCamera3 = towTruckCamra3;
 		}
+		DefualtValues();
 	}
 
 	/// <summary>
@@ -591,9 +591,10 @@ public class GamePlayController : MonoBehaviour
 		UnityEngine.Debug.Log("JustDigging");
 		if (currentlevelStatus.NOOFDIGING <= 0 && !isCompleted && currentlevelStatus.JustDiging)
 		{
+			isCompleted = true;
 			Invoke("GameComplete", 1f);
 		}
-		else
+		else if (!isCompleted)
 		{
 			Invoke("JustDiggingGameInComplete", 1f);
 		}
@@ -806,14 +807,13 @@ public class GamePlayController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Here the value is an int, so adding or subtracting 0.2 truncates back to the same number; it
-	/// never changes from its starting value.
+	/// The left angle moves by 0.2 per call between 0 and 90.
 	/// </summary>
 	public virtual void abc1()
 	{
 		if (!((float)valueofangletoLeft >= 90f))
 		{
-			valueofangletoLeft = (int)((float)valueofangletoLeft + 0.2f);
+			valueofangletoLeft += 0.2f;
 		}
 	}
 
@@ -821,7 +821,7 @@ public class GamePlayController : MonoBehaviour
 	{
 		if (!((float)valueofangletoLeft <= 0f))
 		{
-			valueofangletoLeft = (int)((float)valueofangletoLeft - 0.2f);
+			valueofangletoLeft -= 0.2f;
 		}
 	}
 

@@ -251,6 +251,11 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get; internal set; }
 
+		internal static bool mouseButton;
+
+		/// <summary>Whether the primary button (or a touch) is held; only button 0 is modelled.</summary>
+		public static bool GetMouseButton(int button) => button == 0 && mouseButton;
+
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var value) ? value : 0f;
 	}
 
@@ -339,6 +344,8 @@ namespace UnityEngine
 
 		public static void SetMousePosition(Vector3 position) => Input.mousePosition = position;
 
+		public static void SetMouseButton(bool down) => Input.mouseButton = down;
+
 		public static void SetScreen(int width, int height)
 		{
 			Screen.width = width;
@@ -353,6 +360,7 @@ namespace UnityEngine
 			Log.Clear();
 			Input.axes.Clear();
 			Input.mousePosition = Vector3.zero;
+			Input.mouseButton = false;
 			Time.timeScale = 1f;
 			pendingLevel = null;
 			quit = false;

@@ -109,6 +109,8 @@ public class CameraAndControlTests
 		Assert.False(point.Dialogue.activeSelf);
 		Stay(0.2f);
 		Assert.True(point.Dialogue.activeSelf);
+		point.OnTriggerExit(Game.Collider("Bucket"));
+		Assert.True(point.Dialogue.activeSelf && point.Reached);
 		point.OnTriggerExit(body);
 		Assert.False(point.Dialogue.activeSelf || point.Reached);
 	}
@@ -126,7 +128,7 @@ public class CameraAndControlTests
 		Assert.Equal("CameraPivot", zone.ParkingCameraPivot.tag);
 		zone.OnTriggerExit(Game.Collider("TowTruck"));
 		Assert.True(!zone.ParkingCameraPivot.activeSelf && zone.DefaultPivot.activeSelf);
-		Assert.Equal("", zone.ParkingCameraPivot.tag);
+		Assert.Equal("Untagged", zone.ParkingCameraPivot.tag);
 	}
 
 	[Fact]
@@ -158,6 +160,9 @@ public class CameraAndControlTests
 		Assert.True(gp.mSmoothFollow.enabled && !orbit.enabled);
 		Engine.SetMousePosition(new Vector3(640f, 360f, 0f));
 		Engine.Frame();
+		Assert.True(gp.mSmoothFollow.enabled && !orbit.enabled);
+		Engine.SetMouseButton(true);
+		Engine.Frame();
 		Assert.True(!gp.mSmoothFollow.enabled && orbit.enabled);
 		var distance = (camera.position - gp.camPivot.transform.position).magnitude;
 		var yaw = camera.eulerAngles.y;
@@ -166,6 +171,10 @@ public class CameraAndControlTests
 		Assert.Equal(distance, (camera.position - gp.camPivot.transform.position).magnitude, 3);
 		Assert.Equal(yaw + 25f, camera.eulerAngles.y, 1);
 		Near((gp.camPivot.transform.position - camera.position).normalized, camera.forward);
+		Engine.SetMouseButton(false);
+		Engine.SetMousePosition(new Vector3(840f, 360f, 0f));
+		Engine.Frame();
+		Assert.Equal(yaw + 25f, camera.eulerAngles.y, 1);
 	}
 
 	[Fact]
