@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 	[Serializable]
@@ -44,7 +43,7 @@ using UnityEngine;
 
 		public virtual void OnTriggerEnter(Collider other)
 		{
-			Debug.Log(RuntimeServices.op_Addition("Colliding With Player", other.gameObject.name));
+			Debug.Log("Colliding With Player" + other.gameObject.name);
 			if (other.gameObject.tag == "PlayerBodyMain")
 			{
 				// Entering restarts the stillness count so time from an earlier visit is not

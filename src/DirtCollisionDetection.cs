@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -114,7 +113,7 @@ using UnityEngine.UI;
 			gPController.GameCompleteText.SetActive(true);
 			if (gPController.currentlevelStatus.NOOFDIGING != 0)
 			{
-				((Text)gPController.GameCompleteText.GetComponent(typeof(Text))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(" Load ", gPController.currentlevelStatus.NOOFDIGING.ToString()), " More Time");
+				((Text)gPController.GameCompleteText.GetComponent(typeof(Text))).text = " Load " + gPController.currentlevelStatus.NOOFDIGING.ToString() + " More Time";
 			}
 			Invoke("TaskTextEnd", 3f);
 		}

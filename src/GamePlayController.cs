@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -208,8 +207,8 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual void Start()
 	{
-		UnityEngine.Debug.LogError(RuntimeServices.op_Addition("Level Lock from ", PlayerPrefs.GetInt("levelLockFrom")));
-		UnityEngine.Debug.LogError(RuntimeServices.op_Addition("Level No ", PlayerPrefs.GetInt("levelNo")));
+		UnityEngine.Debug.LogError("Level Lock from " + PlayerPrefs.GetInt("levelLockFrom"));
+		UnityEngine.Debug.LogError("Level No " + PlayerPrefs.GetInt("levelNo"));
 		// LevelNo must be set before InitLevels, which activates only the entry of Levels whose
 		// index equals it.
 		GameConstants.LevelNo = PlayerPrefs.GetInt("levelNo");
@@ -429,15 +428,15 @@ public class GamePlayController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Argument is boxed; passing a non-bool fails when it is unboxed. true shows the control panel
-	/// for the active vehicle and hides the drive gearbox; false does the reverse.
+	/// true shows the control panel for the active vehicle and hides the drive gearbox; false does
+	/// the reverse.
 	/// </summary>
-	public virtual void ControllerHandler(object isEnabling)
+	public virtual void ControllerHandler(bool isEnabling)
 	{
-		DriveGearBox.SetActive(!RuntimeServices.ToBool(isEnabling));
+		DriveGearBox.SetActive(!isEnabling);
 		if (isTruckDriveModeEnabled)
 		{
-			TruckGearBox.SetActive(RuntimeServices.UnboxBoolean(isEnabling));
+			TruckGearBox.SetActive(isEnabling);
 			if (PlayerPrefs.GetInt("DumpSandHelp", 0) == 0)
 			{
 				PlayerPrefs.SetInt("DumpSandHelp", 1);
@@ -446,7 +445,7 @@ public class GamePlayController : MonoBehaviour
 		}
 		else
 		{
-			joystickControls.SetActive(RuntimeServices.UnboxBoolean(isEnabling));
+			joystickControls.SetActive(isEnabling);
 		}
 	}
 
@@ -606,7 +605,7 @@ public class GamePlayController : MonoBehaviour
 		// With zero loads left, the text keeps whatever it last showed.
 		if (currentlevelStatus.NOOFDIGING != 0)
 		{
-			((Text)GameCompleteText.GetComponent(typeof(Text))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(" Load ", currentlevelStatus.NOOFDIGING.ToString()), " More Time");
+			((Text)GameCompleteText.GetComponent(typeof(Text))).text = " Load " + currentlevelStatus.NOOFDIGING.ToString() + " More Time";
 		}
 		Invoke("JustDiggingTaskTextEnd", 4f);
 	}
@@ -621,7 +620,7 @@ public class GamePlayController : MonoBehaviour
 		GameCompleteText.SetActive(true);
 		if (currentlevelStatus.NOOFDIGING != 0)
 		{
-			((Text)GameCompleteText.GetComponent(typeof(Text))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(" Load ", currentlevelStatus.NOOFDIGING.ToString()), " More Time");
+			((Text)GameCompleteText.GetComponent(typeof(Text))).text = " Load " + currentlevelStatus.NOOFDIGING.ToString() + " More Time";
 		}
 		Invoke("TaskTextEnd", 4f);
 	}
@@ -656,10 +655,10 @@ public class GamePlayController : MonoBehaviour
 		// Unlocks the next level only when the level just won is the last unlocked one. Example:
 		// LevelNo 4, lockFrom 5 becomes 6. The value is capped at 10.
 		int lockFrom = PlayerPrefs.GetInt("levelLockFrom");
-		UnityEngine.Debug.LogError(RuntimeServices.op_Addition("What is game constants  ", GameConstants.LevelNo));
+		UnityEngine.Debug.LogError("What is game constants  " + GameConstants.LevelNo);
 		if (GameConstants.LevelNo + 1 == lockFrom)
 		{
-			UnityEngine.Debug.LogError(RuntimeServices.op_Addition("Level lock from is in game complete done .... ", lockFrom));
+			UnityEngine.Debug.LogError("Level lock from is in game complete done .... " + lockFrom);
 			lockFrom++;
 			if (lockFrom > 10)
 			{
@@ -671,7 +670,7 @@ public class GamePlayController : MonoBehaviour
 		// Time scale near zero freezes gameplay behind the result screen while keeping it
 		// non-zero; Resume, Restart, Next and Home restore it to 1.
 		Time.timeScale = 1E-05f;
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition("LevelLockFrom ", GameConstants.LevelLockFrom));
+		UnityEngine.Debug.Log("LevelLockFrom " + GameConstants.LevelLockFrom);
 	}
 
 	public virtual void GameOver()
@@ -922,7 +921,7 @@ public class GamePlayController : MonoBehaviour
 	public virtual void WasteDirt()
 	{
 		GameCompleteText.SetActive(true);
-		((Text)GameCompleteText.GetComponent(typeof(Text))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("You Throwed Away Rocks!! \n", "Still Need To Load "), currentlevelStatus.NOOFDIGING.ToString()), " Time");
+		((Text)GameCompleteText.GetComponent(typeof(Text))).text = "You Throwed Away Rocks!! \n" + "Still Need To Load " + currentlevelStatus.NOOFDIGING.ToString() + " Time";
 		Invoke("WasteDirtTextEnd", 4f);
 	}
 
@@ -949,7 +948,7 @@ public class GamePlayController : MonoBehaviour
 	{
 		GameSounds.ButtonAudioSource.Play();
 		Time.timeScale = 1f;
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition("Restart Level Num ", GameConstants.LevelNo));
+		UnityEngine.Debug.Log("Restart Level Num " + GameConstants.LevelNo);
 		Loading.SetActive(true);
 		Application.LoadLevel("GamePlay");
 	}
@@ -966,7 +965,7 @@ public class GamePlayController : MonoBehaviour
 		}
 		PlayerPrefs.SetInt("levelNo", GameConstants.LevelNo);
 		GameConstants.LevelNo = PlayerPrefs.GetInt("levelNo");
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition("Next Level Num ", GameConstants.LevelNo));
+		UnityEngine.Debug.Log("Next Level Num " + GameConstants.LevelNo);
 		Loading.SetActive(true);
 		Application.LoadLevel("GamePlay");
 	}
@@ -1027,8 +1026,8 @@ public class GamePlayController : MonoBehaviour
 	{
 		GameSounds.ButtonAudioSource.Play();
 		Time.timeScale = 1f;
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition("Level Num ", GameConstants.LevelNo));
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition("Level Lock From ", GameConstants.LevelLockFrom));
+		UnityEngine.Debug.Log("Level Num " + GameConstants.LevelNo);
+		UnityEngine.Debug.Log("Level Lock From " + GameConstants.LevelLockFrom);
 		ADInterstitial.SendMessage("ShowBackToMainMenuScreenAddNonStatic");
 		Loading.SetActive(true);
 		Application.LoadLevel("MainMenu");
