@@ -9,8 +9,8 @@ public class CamFixTo : MonoBehaviour {
 	/// Runs after Update, so the mount's final pose for the frame is copied.
 	/// </summary>
 	public virtual void LateUpdate () {
-		transform.position = Pos.transform.position;
-		transform.rotation = Pos.transform.rotation;
+		transform.position = Pos.position;
+		transform.rotation = Pos.rotation;
 	}
 
 	public virtual void Main () {

@@ -22,7 +22,7 @@ public class CamSmoothLookAt : MonoBehaviour {
 
 	public virtual void Start () {
 		m_Pos = transform.position;
-		m_Camera = GetComponent(typeof(Camera)) as Camera;
+		m_Camera = GetComponent<Camera>();
 		if (m_Camera) {
 			m_fov = m_Camera.fieldOfView;
 			m_savedFov = m_Camera.fieldOfView;

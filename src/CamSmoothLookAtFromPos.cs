@@ -27,7 +27,7 @@ public class CamSmoothLookAtFromPos : MonoBehaviour {
 		if (pos) {
 			// The default positionZ of -10 puts the camera ten units behind along forward and
 			// positionY above pos.
-			transform.position = pos.transform.position + Vector3.up * positionY + transform.forward * positionZ;
+			transform.position = pos.position + Vector3.up * positionY + transform.forward * positionZ;
 		}
 	}
 

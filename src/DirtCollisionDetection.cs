@@ -113,7 +113,7 @@ using UnityEngine.UI;
 			gPController.GameCompleteText.SetActive(true);
 			if (gPController.currentlevelStatus.NOOFDIGING != 0)
 			{
-				((Text)gPController.GameCompleteText.GetComponent(typeof(Text))).text = " Load " + gPController.currentlevelStatus.NOOFDIGING.ToString() + " More Time";
+				gPController.GameCompleteText.GetComponent<Text>().text = " Load " + gPController.currentlevelStatus.NOOFDIGING.ToString() + " More Time";
 			}
 			Invoke("TaskTextEnd", 3f);
 		}

@@ -12,7 +12,7 @@ public class FollowOrbitHandler : MonoBehaviour
 	    {
 	        // Requires a SmoothFollow on the same object; EnableFollow dereferences it
 	        // immediately.
-	        Follow = ((SmoothFollow)(gameObject.GetComponent(typeof(SmoothFollow))));
+	        Follow = gameObject.GetComponent<SmoothFollow>();
 	        EnableFollow();
 	    }
 	    

@@ -27,7 +27,7 @@ using UnityEngine;
 		/// </summary>
 		public static AudioSource CreateAudioSource(AudioClip clip, GameObject gameObject)
 		{
-			AudioSource audioSource = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+			AudioSource audioSource = gameObject.AddComponent<AudioSource>();
 			audioSource.clip = clip;
 			audioSource.playOnAwake = false;
 			audioSource.loop = false;

@@ -207,8 +207,8 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual void Start()
 	{
-		UnityEngine.Debug.LogError("Level Lock from " + PlayerPrefs.GetInt("levelLockFrom"));
-		UnityEngine.Debug.LogError("Level No " + PlayerPrefs.GetInt("levelNo"));
+		Debug.LogError("Level Lock from " + PlayerPrefs.GetInt("levelLockFrom"));
+		Debug.LogError("Level No " + PlayerPrefs.GetInt("levelNo"));
 		// LevelNo must be set before InitLevels, which activates only the entry of Levels whose
 		// index equals it.
 		GameConstants.LevelNo = PlayerPrefs.GetInt("levelNo");
@@ -344,8 +344,8 @@ public class GamePlayController : MonoBehaviour
 				if (GameConstants.LevelNo >= 3)
 				{
 					Levels[i].SetActive(true);
-					currentlevelInfo = Levels[i].gameObject;
-					currentlevelStatus = (LevelInfo)currentlevelInfo.GetComponent("LevelInfo");
+					currentlevelInfo = Levels[i];
+					currentlevelStatus = currentlevelInfo.GetComponent<LevelInfo>();
 					GameTime.SetTime = currentlevelStatus.LevelTime;
 					newTruck.transform.position = currentlevelStatus.TruckInfo.transform.position;
 					newTruck.transform.rotation = currentlevelStatus.TruckInfo.transform.rotation;
@@ -357,8 +357,8 @@ public class GamePlayController : MonoBehaviour
 				else
 				{
 					Levels[i].SetActive(true);
-					currentlevelInfo = Levels[i].gameObject;
-					currentlevelStatus = (LevelInfo)currentlevelInfo.GetComponent("LevelInfo");
+					currentlevelInfo = Levels[i];
+					currentlevelStatus = currentlevelInfo.GetComponent<LevelInfo>();
 					GameTime.SetTime = currentlevelStatus.LevelTime;
 					Excavator.transform.position = currentlevelStatus.ExcavatorInfo.transform.position;
 					Excavator.transform.rotation = currentlevelStatus.ExcavatorInfo.transform.rotation;
@@ -509,7 +509,7 @@ public class GamePlayController : MonoBehaviour
 		TruckCamera2.SetActive(false);
 		TruckCamera3.SetActive(false);
 		mSmoothFollow.target = DirtTruck.transform;
-		UnityEngine.Debug.Log("this function is called");
+		Debug.Log("this function is called");
 		Invoke("ResetEvcavator", 1f);
 	}
 
@@ -518,7 +518,7 @@ public class GamePlayController : MonoBehaviour
 		Excavator.SetActive(false);
 		// camPivot is destroyed, so calling this twice in one scene passes an already destroyed
 		// object.
-		UnityEngine.Object.Destroy(camPivot);
+		Destroy(camPivot);
 		int i = 0;
 		int length = arrows.Length;
 		while (i < length)
@@ -571,7 +571,7 @@ public class GamePlayController : MonoBehaviour
 	{
 		TruckDirt.SetActive(false);
 		TruckUnloadDirt.SetActive(true);
-		UnityEngine.Debug.Log("dirtTruckUnload");
+		Debug.Log("dirtTruckUnload");
 		// Win needs every required load done and the tipper raised past 0.6 of its slider.
 		// isCompleted stops a second GameComplete from being scheduled.
 		if (currentlevelStatus.NOOFDIGING <= 0 && !isCompleted && !(ExcavatorTruckSlider.value <= 0.6f))
@@ -587,7 +587,7 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual void JustDigging()
 	{
-		UnityEngine.Debug.Log("JustDigging");
+		Debug.Log("JustDigging");
 		if (currentlevelStatus.NOOFDIGING <= 0 && !isCompleted && currentlevelStatus.JustDiging)
 		{
 			isCompleted = true;
@@ -605,7 +605,7 @@ public class GamePlayController : MonoBehaviour
 		// With zero loads left, the text keeps whatever it last showed.
 		if (currentlevelStatus.NOOFDIGING != 0)
 		{
-			((Text)GameCompleteText.GetComponent(typeof(Text))).text = " Load " + currentlevelStatus.NOOFDIGING.ToString() + " More Time";
+			GameCompleteText.GetComponent<Text>().text = " Load " + currentlevelStatus.NOOFDIGING.ToString() + " More Time";
 		}
 		Invoke("JustDiggingTaskTextEnd", 4f);
 	}
@@ -620,7 +620,7 @@ public class GamePlayController : MonoBehaviour
 		GameCompleteText.SetActive(true);
 		if (currentlevelStatus.NOOFDIGING != 0)
 		{
-			((Text)GameCompleteText.GetComponent(typeof(Text))).text = " Load " + currentlevelStatus.NOOFDIGING.ToString() + " More Time";
+			GameCompleteText.GetComponent<Text>().text = " Load " + currentlevelStatus.NOOFDIGING.ToString() + " More Time";
 		}
 		Invoke("TaskTextEnd", 4f);
 	}
@@ -636,13 +636,13 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual void GameComplete()
 	{
-		UnityEngine.Debug.Log("GameCompleted");
+		Debug.Log("GameCompleted");
 		isCompleted = true;
 		if (PlayerPrefs.GetInt("ShowHelp") == 0)
 		{
 			PlayerPrefs.SetInt("ShowHelp", 1);
 		}
-		((Text)GameCompleteText.GetComponent(typeof(Text))).text = "Well Done";
+		GameCompleteText.GetComponent<Text>().text = "Well Done";
 		GameCompleteText.SetActive(true);
 		Invoke("GameCompletedDone", 1f);
 		ADInterstitial.SendMessage("ShowGameCompleteScreenAddNonStatic");
@@ -655,10 +655,10 @@ public class GamePlayController : MonoBehaviour
 		// Unlocks the next level only when the level just won is the last unlocked one. Example:
 		// LevelNo 4, lockFrom 5 becomes 6. The value is capped at 10.
 		int lockFrom = PlayerPrefs.GetInt("levelLockFrom");
-		UnityEngine.Debug.LogError("What is game constants  " + GameConstants.LevelNo);
+		Debug.LogError("What is game constants  " + GameConstants.LevelNo);
 		if (GameConstants.LevelNo + 1 == lockFrom)
 		{
-			UnityEngine.Debug.LogError("Level lock from is in game complete done .... " + lockFrom);
+			Debug.LogError("Level lock from is in game complete done .... " + lockFrom);
 			lockFrom++;
 			if (lockFrom > 10)
 			{
@@ -670,7 +670,7 @@ public class GamePlayController : MonoBehaviour
 		// Time scale near zero freezes gameplay behind the result screen while keeping it
 		// non-zero; Resume, Restart, Next and Home restore it to 1.
 		Time.timeScale = 1E-05f;
-		UnityEngine.Debug.Log("LevelLockFrom " + GameConstants.LevelLockFrom);
+		Debug.Log("LevelLockFrom " + GameConstants.LevelLockFrom);
 	}
 
 	public virtual void GameOver()
@@ -680,7 +680,7 @@ public class GamePlayController : MonoBehaviour
 			PlayerPrefs.SetInt("ShowHelp", 1);
 		}
 		isGameOver = true;
-		((Text)GameCompleteText.GetComponent(typeof(Text))).text = "Level Failed";
+		GameCompleteText.GetComponent<Text>().text = "Level Failed";
 		GameCompleteText.SetActive(true);
 		Invoke("GameOverDone", 3f);
 		ADInterstitial.SendMessage("ShowGameFaillScreenAddNonStatic");
@@ -700,7 +700,7 @@ public class GamePlayController : MonoBehaviour
 			PlayerPrefs.SetInt("ShowHelp", 1);
 		}
 		isGameOver = true;
-		((Text)GameCompleteText.GetComponent(typeof(Text))).text = "Time's Up";
+		GameCompleteText.GetComponent<Text>().text = "Time's Up";
 		GameCompleteText.SetActive(true);
 		Invoke("TimesUpDone", 3f);
 		ADInterstitial.SendMessage("ShowGameFaillScreenAddNonStatic");
@@ -708,7 +708,7 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual void TimesUpDone()
 	{
-		UnityEngine.Debug.Log("Time's Up");
+		Debug.Log("Time's Up");
 		GameCompleteText.SetActive(false);
 		TimesUpController.SetActive(true);
 		Time.timeScale = 1E-05f;
@@ -755,7 +755,7 @@ public class GamePlayController : MonoBehaviour
 		else if (cameraCount == 0)
 		{
 			cameraCount++;
-			UnityEngine.Debug.Log("0");
+			Debug.Log("0");
 			ExCamera2.SetActive(false);
 			ExCamera3.SetActive(false);
 			ExCamera1.SetActive(true);
@@ -763,7 +763,7 @@ public class GamePlayController : MonoBehaviour
 		else if (cameraCount == 1)
 		{
 			cameraCount++;
-			UnityEngine.Debug.Log("1");
+			Debug.Log("1");
 			ExCamera1.SetActive(false);
 			ExCamera2.SetActive(false);
 			ExCamera3.SetActive(true);
@@ -772,14 +772,14 @@ public class GamePlayController : MonoBehaviour
 		{
 			cameraCount++;
 			ExCamera1.SetActive(false);
-			UnityEngine.Debug.Log("2");
+			Debug.Log("2");
 			ExCamera2.SetActive(true);
 			ExCamera3.SetActive(false);
 		}
 		else if (cameraCount == 3)
 		{
 			cameraCount = 0;
-			UnityEngine.Debug.Log("3");
+			Debug.Log("3");
 			ExCamera1.SetActive(false);
 			ExCamera2.SetActive(false);
 			ExCamera3.SetActive(false);
@@ -810,7 +810,7 @@ public class GamePlayController : MonoBehaviour
 	/// </summary>
 	public virtual void abc1()
 	{
-		if (!((float)valueofangletoLeft >= 90f))
+		if (!(valueofangletoLeft >= 90f))
 		{
 			valueofangletoLeft += 0.2f;
 		}
@@ -818,7 +818,7 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual void xyz1()
 	{
-		if (!((float)valueofangletoLeft <= 0f))
+		if (!(valueofangletoLeft <= 0f))
 		{
 			valueofangletoLeft -= 0.2f;
 		}
@@ -896,7 +896,7 @@ public class GamePlayController : MonoBehaviour
 				int handDropped = PlayerPrefs.GetInt("HasHandDropedDown");
 				if (handDropped == 1 && ExHandDirt.activeSelf)
 				{
-					UnityEngine.Debug.LogError("Hand Dropped GP");
+					Debug.LogError("Hand Dropped GP");
 					ExHandDirt.SetActive(false);
 					WasteDirt();
 				}
@@ -904,7 +904,7 @@ public class GamePlayController : MonoBehaviour
 				// isCalledOnce keeps it from firing again.
 				if (!(ExcavatorTruckSlider.value <= 0.8f) && TruckDirt.activeSelf && !isCalledOnce)
 				{
-					UnityEngine.Debug.Log("Wasting 2");
+					Debug.Log("Wasting 2");
 					TruckDirt.SetActive(false);
 					TruckUnloadDirt.SetActive(true);
 					isCalledOnce = true;
@@ -921,7 +921,7 @@ public class GamePlayController : MonoBehaviour
 	public virtual void WasteDirt()
 	{
 		GameCompleteText.SetActive(true);
-		((Text)GameCompleteText.GetComponent(typeof(Text))).text = "You Throwed Away Rocks!! \n" + "Still Need To Load " + currentlevelStatus.NOOFDIGING.ToString() + " Time";
+		GameCompleteText.GetComponent<Text>().text = "You Throwed Away Rocks!! \n" + "Still Need To Load " + currentlevelStatus.NOOFDIGING.ToString() + " Time";
 		Invoke("WasteDirtTextEnd", 4f);
 	}
 
@@ -948,7 +948,7 @@ public class GamePlayController : MonoBehaviour
 	{
 		GameSounds.ButtonAudioSource.Play();
 		Time.timeScale = 1f;
-		UnityEngine.Debug.Log("Restart Level Num " + GameConstants.LevelNo);
+		Debug.Log("Restart Level Num " + GameConstants.LevelNo);
 		Loading.SetActive(true);
 		Application.LoadLevel("GamePlay");
 	}
@@ -965,7 +965,7 @@ public class GamePlayController : MonoBehaviour
 		}
 		PlayerPrefs.SetInt("levelNo", GameConstants.LevelNo);
 		GameConstants.LevelNo = PlayerPrefs.GetInt("levelNo");
-		UnityEngine.Debug.Log("Next Level Num " + GameConstants.LevelNo);
+		Debug.Log("Next Level Num " + GameConstants.LevelNo);
 		Loading.SetActive(true);
 		Application.LoadLevel("GamePlay");
 	}
@@ -975,7 +975,7 @@ public class GamePlayController : MonoBehaviour
 	/// </summary>
 	public virtual void DestinationSetter()
 	{
-		UnityEngine.Debug.Log("Destination has been set");
+		Debug.Log("Destination has been set");
 		Dumm = false;
 		Desti = true;
 	}
@@ -992,7 +992,7 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual void DummySetter()
 	{
-		UnityEngine.Debug.Log("Dummy has been set");
+		Debug.Log("Dummy has been set");
 		Dumm = true;
 	}
 
@@ -1018,7 +1018,7 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual Transform ReturnArrow()
 	{
-		UnityEngine.Debug.Log("Arrow has been sent");
+		Debug.Log("Arrow has been sent");
 		return ArrowHandler.Target;
 	}
 
@@ -1026,8 +1026,8 @@ public class GamePlayController : MonoBehaviour
 	{
 		GameSounds.ButtonAudioSource.Play();
 		Time.timeScale = 1f;
-		UnityEngine.Debug.Log("Level Num " + GameConstants.LevelNo);
-		UnityEngine.Debug.Log("Level Lock From " + GameConstants.LevelLockFrom);
+		Debug.Log("Level Num " + GameConstants.LevelNo);
+		Debug.Log("Level Lock From " + GameConstants.LevelLockFrom);
 		ADInterstitial.SendMessage("ShowBackToMainMenuScreenAddNonStatic");
 		Loading.SetActive(true);
 		Application.LoadLevel("MainMenu");

@@ -70,8 +70,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
 
-		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
-
 		public Component AddComponent(Type type)
 		{
 			var component = (Component)Activator.CreateInstance(type);
