@@ -31,35 +31,23 @@ using UnityEngine;
 
 		public virtual void Update()
 		{
-			if (Pressed == true)
+			if (Pressed)
 			{
 				// A negative target ramps down and clamps at DestinValue; a zero target leaves
 				// value unchanged. For example, with DestinValue -1 the input reaches -1 after one
 				// second held.
-				if (DestinValue >= 0)
+				if (DestinValue < 0)
 				{
-				}
-				else
-				{
-					value = value - Time.deltaTime;
-					if (value >= DestinValue)
-					{
-					}
-					else
+					value -= Time.deltaTime;
+					if (value < DestinValue)
 					{
 						value = DestinValue;
 					}
 				}
-				if (DestinValue <= 0)
+				if (DestinValue > 0)
 				{
-				}
-				else
-				{
-					value = value + Time.deltaTime;
-					if (value <= DestinValue)
-					{
-					}
-					else
+					value += Time.deltaTime;
+					if (value > DestinValue)
 					{
 						value = DestinValue;
 					}

@@ -24,8 +24,7 @@ public class ChangeCameraOnTrigger : MonoBehaviour {
 	}
 
 	public virtual void ExitToeCamera (){
-		var aux = true;
-		if(ParkingCameraPivot.activeSelf == aux) {
+		if(ParkingCameraPivot.activeSelf) {
 			ParkingCameraPivot.active = false;
 			DefaultPivot.active = true;
 			ParkingCameraPivot.tag = "Untagged";

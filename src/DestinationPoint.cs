@@ -24,7 +24,7 @@ using UnityEngine;
 		public virtual void Update()
 		{
 			// Once reached, the timer is ignored until the player leaves and resets it.
-			if (Reached == true)
+			if (Reached)
 			{
 				return;
 			}
@@ -55,7 +55,7 @@ using UnityEngine;
 
 		public virtual bool OnTriggerStay(Collider other)
 		{
-			if (Reached == true)
+			if (Reached)
 			{
 				return false;
 			}

@@ -57,15 +57,9 @@ using UnityEngine.UI;
 				}
 				// Unloads only when the angle is below 10 or above 280 degrees, that is tipped
 				// near level in either direction.
-				if (gameObject.transform.localEulerAngles.x < 10)
+				if (gameObject.transform.localEulerAngles.x >= 10 && gameObject.transform.localEulerAngles.x <= 280)
 				{
-				}
-				else
-				{
-					if (gameObject.transform.localEulerAngles.x <= 280)
-					{
-						return;
-					}
+					return;
 				}
 				if (gPController.ExHandDirt.activeSelf)
 				{

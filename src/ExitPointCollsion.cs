@@ -23,10 +23,7 @@ using UnityEngine;
 		{
 			if (other.tag == "truck" || other.tag == "truckFront")
 			{
-				if (gPController.ExcavatorTruckSlider.value <= 0.6f)
-				{
-				}
-				else
+				if (gPController.ExcavatorTruckSlider.value > 0.6f)
 				{
 					gPController.dirtTruckUnload();
 					// Disabling the trigger stops dirtTruckUnload from running again on later

@@ -56,15 +56,12 @@ public class FollowOrbitHandler : MonoBehaviour
 	    
 	    public virtual void  Update()
 	    {
-	        bool  vaildTouch=true;
-	        
-	        
 	        Vector3  touch=Input.mousePosition;
 	        
 	        
 	        // Once orbit is enabled nothing here switches back to follow; EnableFollow has to be
 	        // called from elsewhere.
-	        if(Input.GetMouseButton(0) && isValidTouch(touch.x,touch.y) == vaildTouch)
+	        if(Input.GetMouseButton(0) && isValidTouch(touch.x,touch.y))
 	        {
 	            Debug.LogError("Valid Touch");
 	        	Debug.Log("Enable Orbit");

@@ -336,8 +336,7 @@ public class GamePlayController : MonoBehaviour
 	public virtual void InitLevels()
 	{
 		int i = 0;
-		int length = Levels.Length;
-		while (i < length)
+		while (i < Levels.Length)
 		{
 			if (i == GameConstants.LevelNo)
 			{
@@ -520,8 +519,7 @@ public class GamePlayController : MonoBehaviour
 		// object.
 		Destroy(camPivot);
 		int i = 0;
-		int length = arrows.Length;
-		while (i < length)
+		while (i < arrows.Length)
 		{
 			arrows[i].SetActive(false);
 			i++;
@@ -574,7 +572,7 @@ public class GamePlayController : MonoBehaviour
 		Debug.Log("dirtTruckUnload");
 		// Win needs every required load done and the tipper raised past 0.6 of its slider.
 		// isCompleted stops a second GameComplete from being scheduled.
-		if (currentlevelStatus.NOOFDIGING <= 0 && !isCompleted && !(ExcavatorTruckSlider.value <= 0.6f))
+		if (currentlevelStatus.NOOFDIGING <= 0 && !isCompleted && ExcavatorTruckSlider.value > 0.6f)
 		{
 			isCompleted = true;
 			Invoke("GameComplete", 1f);
@@ -791,7 +789,7 @@ public class GamePlayController : MonoBehaviour
 	/// </summary>
 	public virtual void abc()
 	{
-		if (!(valueofangletoRight >= 45f))
+		if (valueofangletoRight < 45f)
 		{
 			valueofangletoRight += 0.2f;
 		}
@@ -799,7 +797,7 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual void xyz()
 	{
-		if (!(valueofangletoRight <= -45f))
+		if (valueofangletoRight > -45f)
 		{
 			valueofangletoRight -= 0.2f;
 		}
@@ -810,7 +808,7 @@ public class GamePlayController : MonoBehaviour
 	/// </summary>
 	public virtual void abc1()
 	{
-		if (!(valueofangletoLeft >= 90f))
+		if (valueofangletoLeft < 90f)
 		{
 			valueofangletoLeft += 0.2f;
 		}
@@ -818,7 +816,7 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual void xyz1()
 	{
-		if (!(valueofangletoLeft <= 0f))
+		if (valueofangletoLeft > 0f)
 		{
 			valueofangletoLeft -= 0.2f;
 		}
@@ -826,7 +824,7 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual void abc2()
 	{
-		if (!(valueofangletoRight >= 45f))
+		if (valueofangletoRight < 45f)
 		{
 			valueofangletoRight += 0.2f;
 		}
@@ -834,7 +832,7 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual void xyz2()
 	{
-		if (!(valueofangletoRight <= -45f))
+		if (valueofangletoRight > -45f)
 		{
 			valueofangletoRight -= 0.2f;
 		}
@@ -842,7 +840,7 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual void abc3()
 	{
-		if (!(valueofangletoRight >= 45f))
+		if (valueofangletoRight < 45f)
 		{
 			valueofangletoRight += 0.2f;
 		}
@@ -850,7 +848,7 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual void xyz3()
 	{
-		if (!(valueofangletoRight <= -45f))
+		if (valueofangletoRight > -45f)
 		{
 			valueofangletoRight -= 0.2f;
 		}
@@ -862,17 +860,16 @@ public class GamePlayController : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (Desti == flag)
+		if (Desti)
 		{
 			Dest();
 		}
-		if (Dumm == flag)
+		if (Dumm)
 		{
 			Dummy();
 		}
 		// The isGameOver check makes TimesUp fire only once when the timer runs out.
-		if (!(GameTime.SetTime > 0f) && !isGameOver)
+		if (GameTime.SetTime <= 0f && !isGameOver)
 		{
 			TimesUp();
 		}
@@ -882,14 +879,11 @@ public class GamePlayController : MonoBehaviour
 			// follow the slider. Example: slider 0 gives scale 1, slider 1 gives scale -1.
 			if (!isDriveModeEnabled)
 			{
-				if (!isDriveModeEnabled)
-				{
-					Excavator.rigidbody.velocity = new Vector3(0f, 0f, 0f);
-				}
+				Excavator.rigidbody.velocity = Vector3.zero;
 				ExcavatorTruck.transform.eulerAngles = new Vector3(ExcavatorTruckSlider.value * MaxExcavatorTruckAngle, ExcavatorTruck.transform.eulerAngles.y, ExcavatorTruck.transform.eulerAngles.z);
-				float num = (ExcavatorTruckSlider.value * 2f - 1f) * -1f;
+				float leverScale = (ExcavatorTruckSlider.value * 2f - 1f) * -1f;
 				Vector3 localScale = ExcavatorTruckLIVER.localScale;
-				localScale.y = num;
+				localScale.y = leverScale;
 				ExcavatorTruckLIVER.localScale = localScale;
 				// Another script is expected to set this PlayerPrefs flag. Dropping the dirt while
 				// the hand holds it counts as waste.
@@ -902,7 +896,7 @@ public class GamePlayController : MonoBehaviour
 				}
 				// Tipping past 0.8 of the slider while the truck still holds dirt fails the level.
 				// isCalledOnce keeps it from firing again.
-				if (!(ExcavatorTruckSlider.value <= 0.8f) && TruckDirt.activeSelf && !isCalledOnce)
+				if (ExcavatorTruckSlider.value > 0.8f && TruckDirt.activeSelf && !isCalledOnce)
 				{
 					Debug.Log("Wasting 2");
 					TruckDirt.SetActive(false);
@@ -911,7 +905,7 @@ public class GamePlayController : MonoBehaviour
 					Invoke("GameOver", 1f);
 				}
 			}
-			if (ExcavatorBody.GetComponent<Animator>().GetBool("DirLoad") == flag)
+			if (ExcavatorBody.GetComponent<Animator>().GetBool("DirLoad"))
 			{
 				time += Time.deltaTime;
 			}

@@ -35,23 +35,23 @@ public class SelectionUI : MonoBehaviour
 		GameConstants.LevelLockFrom = PlayerPrefs.GetInt("levelLockFrom");
 		Debug.Log("What is level lock from .... "+GameConstants.LevelLockFrom);
 		if (PlayerPrefs.GetInt("levelLockFrom") == 0) PlayerPrefs.SetInt("levelLockFrom", 1);
-        var levelIndexneed = 0;
-        while (levelIndexneed < Levels.Length)
+        var levelIndex = 0;
+        while (levelIndex < Levels.Length)
         {
-            if (levelIndexneed >= GameConstants.LevelLockFrom)
+            if (levelIndex >= GameConstants.LevelLockFrom)
             {
-                Levels[levelIndexneed].transform.GetChild(0).gameObject.SetActive(true);
+                Levels[levelIndex].transform.GetChild(0).gameObject.SetActive(true);
             }
             else
             {
-                Levels[levelIndexneed].transform.GetChild(0).gameObject.SetActive(false);
+                Levels[levelIndex].transform.GetChild(0).gameObject.SetActive(false);
             }
-            if (levelIndexneed == GameConstants.LevelNo) Levels[levelIndexneed].transform.GetChild(1).gameObject.SetActive(true);
+            if (levelIndex == GameConstants.LevelNo) Levels[levelIndex].transform.GetChild(1).gameObject.SetActive(true);
             else
             {
-                Levels[levelIndexneed].transform.GetChild(1).gameObject.SetActive(false);
+                Levels[levelIndex].transform.GetChild(1).gameObject.SetActive(false);
             }
-            levelIndexneed++;
+            levelIndex++;
         }
     }
 
