@@ -55,8 +55,4 @@ using UnityEngine;
 				InputController.SendMessage("SetHorizontalInput", value);
 			}
 		}
-
-		public virtual void Main()
-		{
-		}
 	}

@@ -25,8 +25,4 @@ public class ArrowController : MonoBehaviour
 			transform.LookAt(new Vector3(position.x, transform.position.y, position.z));
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -12,7 +12,4 @@ public class CamFixTo : MonoBehaviour {
 		transform.position = Pos.position;
 		transform.rotation = Pos.rotation;
 	}
-
-	public virtual void Main () {
-	}
 }

@@ -79,7 +79,4 @@ public class CamSmoothLookAt : MonoBehaviour {
 			m_Camera.fieldOfView = Mathf.Lerp(m_Camera.fieldOfView, m_fov, fovDamping * Time.deltaTime);
 		}
 	}
-
-	public virtual void Main () {
-	}
 }

@@ -37,7 +37,4 @@ public class CamSmoothLookAtFromPos : MonoBehaviour {
 			rigidbody.freezeRotation = true;
 		}
 	}
-
-	public virtual void Main () {
-	}
 }

@@ -44,7 +44,4 @@ public class ChangeCameraOnTrigger : MonoBehaviour {
 	public virtual void Update () {
 	
 	}
-
-	public virtual void Main () {
-	}
 }

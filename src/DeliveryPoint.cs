@@ -11,8 +11,4 @@ using UnityEngine;
 		public virtual void Update()
 		{
 		}
-
-		public virtual void Main()
-		{
-		}
 	}

@@ -83,8 +83,4 @@ using UnityEngine;
 				Dialogue.SetActive(false);
 			}
 		}
-
-		public virtual void Main()
-		{
-		}
 	}

@@ -126,8 +126,4 @@ using UnityEngine.UI;
 		{
 			gPController.ShowHelpForAboutDirt();
 		}
-
-		public virtual void Main()
-		{
-		}
 	}

@@ -39,8 +39,4 @@ using UnityEngine;
 		{
 			Debug.Log("OnTriggerExit ...");
 		}
-
-		public virtual void Main()
-		{
-		}
 	}

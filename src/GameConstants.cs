@@ -35,8 +35,4 @@ using UnityEngine;
 			audioSource.Stop();
 			return audioSource;
 		}
-
-		public virtual void Main()
-		{
-		}
 	}

@@ -1026,8 +1026,4 @@ public class GamePlayController : MonoBehaviour
 		Loading.SetActive(true);
 		Application.LoadLevel("MainMenu");
 	}
-
-	public virtual void Main()
-	{
-	}
 }

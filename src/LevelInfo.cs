@@ -55,8 +55,4 @@ public class LevelInfo : MonoBehaviour
 	{
 		gPController.ShowHelpForExGearBox();
 	}
-
-	public virtual void Main()
-	{
-	}
 }
